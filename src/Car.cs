@@ -1,4 +1,5 @@
 using UnityEngine;
+using SpiritFrame;
 
 /// <summary>
 /// Speed is derived from the player's speed at Init. A child boost window raises it for a while,

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using SpiritFrame;
 
 /// <summary>
 /// Button handlers for the UI; Name is empty and HandleEvent ignores every event.

@@ -10,8 +10,8 @@ public class RestartGameCommand : Controller
         #endregion
         //点击重新开始等于是重新进入场景
         SceneArgs args = (SceneArgs)data;
-        // A nonzero JoinNum passes these args into the reload. Zero reloads with null.
-        if (args.JoinNum != 0)
+        // A nonzero JoinNum passes these args into the reload. Zero or no args reloads with null.
+        if (args != null && args.JoinNum != 0)
         {
             Singleton<Game>.Instance.LoadScene(1, data);
         }

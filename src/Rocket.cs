@@ -1,4 +1,5 @@
 using UnityEngine;
+using SpiritFrame;
 
 public class Rocket : Item
 {

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
+using SpiritFrame;
 
 /// <summary>
 /// End-of-run screen: shows score, best score and coins, and previews the first vehicle the player

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
 using HedgehogTeam.EasyTouch;
+using SpiritFrame;
 
 
 /// <summary>

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System.Collections.Generic;
+using SpiritFrame;
 
 /// <summary>
 /// This class is the delegate to show the game playing.
@@ -69,11 +70,10 @@ public class UIRun : View
 
         this.imgBtnPause.DOFade(0, time).OnComplete(EndHide);
 
-        // Stops listening after the race ends. "EV_UpdateCoin" is removed here while
-        // "E_UpdateCoin" is the name added in RegisterEvents.
+        // Stops listening after the race ends.
         UnRegisterEvents("E_GameStart");
 		UnRegisterEvents("EV_UpdateScore");
-        UnRegisterEvents("EV_UpdateCoin");
+        UnRegisterEvents("E_UpdateCoin");
         UnRegisterEvents("E_GameOver");
 	}
 
