@@ -46,7 +46,7 @@ public static class Scenes
         }
         Host.Prefab(Box(new GameObject("Sign1", typeof(Sign)), new Vector3(0.5f, 0.5f, 0.5f), false));
         foreach (string name in new[] { "oilBox", "box1", "box2", "box3", "box4", "box5", "arrow" })
-            Host.Prefab(Box(new GameObject(name, typeof(oil)), new Vector3(1.5f, 1.5f, 1.5f), true));
+            Host.Prefab(Box(new GameObject(name, typeof(oil)), new Vector3(1.2f, 1.2f, 1.2f), true));
         GameObject rocket = Box(new GameObject("Rocket", typeof(Rocket)), Vector3.one, true);
         rocket.tag = "rocket";
         Blank(rocket.transform);
@@ -109,13 +109,15 @@ public static class Scenes
         run.m_bonus.AddComponent<Text>();
         end.bar.gameObject.AddComponent<Button>();
         end.bar.gameObject.AddComponent<ButtonClick>();
+        Blank(end.bar.transform);
         role.m_role.AddComponent<Image>();
-        Make("unlock", role.m_role);
+        Make("unlock", role.m_role, typeof(Image));
         role.m_carUnlock.AddComponent<Image>();
-        Make("carLock", role.m_carUnlock);
+        Make("carLock", role.m_carUnlock, typeof(Image));
         Make("carSelect", role.gameObject);
         Make("price", role.gameObject, typeof(Text)).GetComponent<Text>().text = "1000";
         unlock.transBtnNewRole.gameObject.AddComponent<Image>();
+        run.texCoin.text = "0";
         order.coinText1.text = "0";
         order.completeCoinNum1.text = "0";
         foreach (Transform screen in ui.transform)
@@ -150,7 +152,8 @@ public static class Scenes
     }
 
     // Every object field of the game's components that the scene would set gets a blank object of
-    // its type, a child named after the field; array elements too, once the array has its length.
+    // its type, a child named after the field (a sprite named so); array elements too, once the array
+    // has its length.
     static void Blank(Transform t)
     {
         foreach (Component c in t.gameObject.GetComponents<Component>())
@@ -176,6 +179,8 @@ public static class Scenes
 
     static object Placeholder(Component owner, string name, Type type)
     {
+        if (type == typeof(Sprite))
+            return new Sprite { name = name };
         if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
             return null;
         GameObject go = Make(name, owner.gameObject);
