@@ -32,6 +32,7 @@ public class JobTests
     {
         Play.Start();
         Play.Do("tap OnClickStart", "wait 1");
+        Assert.Contains("Button", Host.OneShots);
         Assert.True(Play.Shown("Ready"));
         Assert.False(Play.Shown("Start"));
         string[] quests = Enumerable.Range(1, 3).Select(i => Play.Text("End/mask/QuestDesc/QuestPanel" + i + "/ReadyText")).ToArray();
@@ -51,8 +52,12 @@ public class JobTests
         Play.Start();
         Play.Run();
         Player player = Play.Player;
+        Assert.Contains("CarEngine_1 (loop)", Play.Do("screen"));
         Play.Do("press gas", "wait 3");
         Assert.InRange(player.speed, 8f, 20f);
+        string playing = Play.Do("screen");
+        Assert.Contains("CarEngine_2 (loop)", playing);
+        Assert.DoesNotContain("CarEngine_1", playing);
         Play.Do("tap nitrogen", "wait 1");
         Assert.True(player.speed > 20.5f);
         Play.Do("press left", "wait 0.2", "release left");
