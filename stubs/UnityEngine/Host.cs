@@ -80,7 +80,6 @@ namespace UnityEngine
             now = fixedNow = 0;
             frame = 0;
             pendingScene = -1;
-            Time.time = 0f;
         }
 
         public static void Frame()
@@ -98,14 +97,12 @@ namespace UnityEngine
             while (fixedNow + Time.fixedDeltaTime <= now + 1e-9)
             {
                 fixedNow += Time.fixedDeltaTime;
-                Time.time = (float)fixedNow;
                 foreach (MonoBehaviour b in Behaviours())
                     if (Live(b) && b.started)
                         Send(b, "FixedUpdate");
                 Physics.Step();
             }
             Time.deltaTime = 1f / 60f;
-            Time.time = (float)now;
             foreach (MonoBehaviour b in Behaviours())
                 if (Live(b) && b.started)
                     Send(b, "Update");
@@ -292,10 +289,9 @@ namespace UnityEngine
     {
         public static float deltaTime = 1f / 60f;
         public static float fixedDeltaTime = 0.02f;
-        public static float time;
     }
 
-    public enum KeyCode { None, Space, Escape, UpArrow, RightArrow, LeftArrow, F4, Mouse0 }
+    public enum KeyCode { Space, Escape, UpArrow, RightArrow, LeftArrow, F4, Mouse0 }
 
     public static class Input
     {
@@ -317,7 +313,6 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 720;
         public static int height = 1280;
     }
 
@@ -398,7 +393,7 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene { public int buildIndex; }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {

@@ -42,7 +42,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
     }
 
     public struct LayerMask
@@ -133,7 +132,7 @@ namespace UnityEngine
                 if (!inside && !miss && near <= far && near <= best)
                 {
                     best = near;
-                    hitInfo = new RaycastHit { collider = c, distance = near };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;
