@@ -375,28 +375,17 @@ public class JobTests
     [Fact]
     public void AndroidsBackKeyOnTheStartRunPauseAndEndScreens()
     {
-        TextWriter error = Console.Error;
-        var log = new StringWriter();
-        Console.SetError(log);
-        try
-        {
-            Play.Start();
-            Play.Do("key Escape");
-            Assert.Contains("onBack", log.ToString());
-            Play.Run();
-            Play.Do("key Escape", "wait 1");
-            Assert.True(Play.Shown("Pause"));
-            Assert.Equal(GameState.Wait, Game.Instance.state);
-            // The run's own back key pauses again, so the pause screen stays.
-            Play.Do("key Escape", "wait 1");
-            Assert.True(Play.Shown("Pause"));
-            Play.Do("tap OnClickEnd", "wait 2", "key Escape", "wait 1");
-            Assert.True(Play.Shown("Start"));
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
+        Play.Start();
+        Assert.Contains("onBack", Play.Log(() => Play.Do("key Escape")));
+        Play.Run();
+        Play.Do("key Escape", "wait 1");
+        Assert.True(Play.Shown("Pause"));
+        Assert.Equal(GameState.Wait, Game.Instance.state);
+        // The run's own back key pauses again, so the pause screen stays.
+        Play.Do("key Escape", "wait 1");
+        Assert.True(Play.Shown("Pause"));
+        Play.Do("tap OnClickEnd", "wait 2", "key Escape", "wait 1");
+        Assert.True(Play.Shown("Start"));
     }
 
     [Fact]
@@ -419,21 +408,14 @@ public class JobTests
     [Fact]
     public void TheAdCallsReachTheAdStandIn()
     {
-        TextWriter error = Console.Error;
-        var log = new StringWriter();
-        Console.SetError(log);
-        try
+        string log = Play.Log(() =>
         {
             Play.Start();
             Play.Run();
             Play.Do("tap OnClickPause", "wait 1", "tap OnClickResume", "tap OnClickEnd", "wait 2", "tap OnClickVideo1", "tap OnClickRestart");
-            foreach (string call in new[] { "showBanner", "showNative", "showInterstitial(PAGE_PAUSE)", "hideNative", "showVideo(1)", "hideIcon" })
-                Assert.Contains("currentActivity." + call, log.ToString());
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
+        });
+        foreach (string call in new[] { "showBanner", "showNative", "showInterstitial(PAGE_PAUSE)", "hideNative", "showVideo(1)", "hideIcon" })
+            Assert.Contains("currentActivity." + call, log);
     }
 
     [Fact]

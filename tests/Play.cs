@@ -47,6 +47,17 @@ static class Play
         return output.ToString();
     }
 
+    // What the engine logs to standard error while the action runs.
+    public static string Log(Action action)
+    {
+        TextWriter error = Console.Error;
+        var log = new StringWriter();
+        Console.SetError(log);
+        try { action(); }
+        finally { Console.SetError(error); }
+        return log.ToString();
+    }
+
     public static Transform UI { get { return GameObject.FindGameObjectWithTag("UI").transform; } }
     public static Player Player { get { return GameObject.FindGameObjectWithTag("Player").GetComponent<Player>(); } }
     public static WorldGenerator World { get { return GameObject.FindGameObjectWithTag("WorldGenerator").GetComponent<WorldGenerator>(); } }
