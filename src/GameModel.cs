@@ -45,9 +45,11 @@ public class GameModel : Model
         }
     }
 
+    /// <summary>
+    /// The price of the car asked for.
+    /// </summary>
     public int CoinNeed
     {
-        get { return m_coinNeed; }
         set { m_coinNeed = value; }
     }
 
