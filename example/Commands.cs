@@ -105,6 +105,7 @@ public static class Commands
 
     static void Screen(TextWriter output)
     {
+        output.WriteLine("screens: " + string.Join(", ", UI.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name)));
         Print(UI, string.Empty, output);
         Player player = Player;
         Vector3 pos = player.transform.position;
