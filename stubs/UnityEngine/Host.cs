@@ -242,7 +242,7 @@ namespace UnityEngine
             if (go == null)
             {
                 var c = (Component)obj;
-                if (c is MonoBehaviour && c.gameObject.activeInHierarchy && ((MonoBehaviour)c).awoken && ((MonoBehaviour)c).enabled)
+                if (c is MonoBehaviour && Live((MonoBehaviour)c))
                     Send(c, "OnDisable");
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
