@@ -107,12 +107,12 @@ public static class Saver
     }
 
     /// <summary>
-    /// The level starts at 1 and stops rising at GetQuestLenght(id). Only the first slot holding id
-    /// is emptied, so the next SelectQuest for that slot picks a new quest.
+    /// The level starts at 1 and stops rising at the quest's last QuestN column. Only the first slot
+    /// holding id is emptied, so the next SelectQuest for that slot picks a new quest.
     /// </summary>
     public static void SetQuestLv(int id)
     {
-        if(PlayerPrefs.GetInt("QuestLv_"+id,1)<DataTools.GetQuestLenght(id))
+        if(DataTools.dataQuestInfo[id.ToString()].ContainsKey("Quest" + (PlayerPrefs.GetInt("QuestLv_"+id,1) + 1)))
         {
             PlayerPrefs.SetInt("QuestLv_" + id, PlayerPrefs.GetInt("QuestLv_" + id, 1) + 1);
         }

@@ -47,6 +47,15 @@ public class RuleTests
     }
 
     [Fact]
+    public void AQuestCompletedAtItsLastLevelKeepsThatLevelAndItsTarget()
+    {
+        Play.Start(Play.Prefs("Quest1=5", "Quest_5=1", "QuestLv_5=3"));
+        Saver.SetQuestLv(5);
+        Assert.Equal(3, Saver.GetQuestLv(5));
+        Assert.Equal(5, DataTools.GetQuestNum(5));
+    }
+
+    [Fact]
     public void TheGiftAndQuestTimersShowTheTimeLeftAndUnlockAtZero()
     {
         Play.Start();
