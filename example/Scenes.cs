@@ -1,6 +1,7 @@
 // The engine's part of the game: the scenes and prefabs that the Unity project would load, built in
 // code on the engine's stand-in. The program and the tests start the game from here.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -100,6 +101,13 @@ public static class Scenes
         order.boxText2 = new Text[5];
         foreach (GameObject root in new[] { ui, player, world })
             Blank(root.transform);
+        // A quest's tick sits two levels inside its gift view, the grandparent that flyCoin hides.
+        foreach (UIQuest quest in questDesc.transform.Cast<Transform>().Select(t => t.GetComponent<UIQuest>()))
+        {
+            quest.QuestBtn.transform.SetParent(quest.QuestBg.transform, false);
+            quest.QuestOk.transform.SetParent(quest.QuestBtn.transform, false);
+            quest.videoBtn.AddComponent<Image>();
+        }
 
         foreach (Component c in new Component[] { p.RunNum, p.RunNum2, p.RunBar, p.barTit })
             c.transform.SetParent(run.transform);

@@ -298,6 +298,8 @@ public class JobTests
         Assert.Equal(0, Saver.GetQuest1ID());
         GameObject questBg = Play.Find("End/mask/QuestDesc/QuestPanel1/QuestBg").gameObject;
         Assert.False(questBg.activeSelf);
+        Assert.True(Play.Shown("End/mask/QuestDesc/QuestPanel1/videoBtn"));
+        Assert.Contains("showVideo(1)", Play.Log(() => Play.Do("tap OnClickVideo1")));
         Play.Do("video 1");
         Assert.True(questBg.activeSelf);
         Assert.NotEqual(0, Saver.GetQuest1ID());

@@ -74,13 +74,14 @@ namespace UnityEngine
         int BigEndian(int at) { return data[at] << 24 | data[at + 1] << 16 | data[at + 2] << 8 | data[at + 3]; }
     }
 
-    // The activity and its ad network: Call does nothing but log its name; Call<T> answers default.
+    // The activity and its ad network: Call does nothing but log its name; Call<T> answers default,
+    // but hasVideo answers true: a rewarded video is always ready (the host's `video N` watches it).
     public class AndroidJavaObject
     {
         readonly string className;
         public AndroidJavaObject(string className) { this.className = className; }
         public void Call(string methodName, params object[] args) { Debug.Log("Android " + className + "." + methodName + "(" + string.Join(", ", args) + ")"); }
-        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default(T); }
+        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return methodName == "hasVideo" ? (T)(object)true : default(T); }
         public T GetStatic<T>(string fieldName) { return (T)(object)new AndroidJavaObject(fieldName); }
     }
 
