@@ -65,7 +65,7 @@ public class GameModel : Model
     }
 
     /// <summary>
-    /// Pays CoinNeed and makes the car owned and current.
+    /// Pays CoinNeed, makes the car owned and current, and tells of the coins left.
     /// </summary>
     public int NewRole
     {
@@ -74,6 +74,7 @@ public class GameModel : Model
             Saver.SetCoin(Saver.GetCoin() - m_coinNeed);
             Saver.SetRoleOwn(value, Singleton<Game>.Instance.StaticData.PlayerInfo[value].name);
             Saver.SetRole(value);
+            SendEvent(Consts.EV_UpdateCoin, new ScoreArgs { TotalCoins = Saver.GetCoin() });
             SendEvent(Consts.EV_UpdataRole, new ScoreArgs { TotalCoins = Saver.GetCoin() });
             SendEvent(Consts.EV_Unlock, new UnlockArgs { id = value });
         }

@@ -148,8 +148,8 @@ public class UIGift : View
 		int coin = Random.Range (100, 150);
 
 		ScoreArgs e = new ScoreArgs () { CoinChanged = coin };
-		SendEvent ("E_UpdateCoin", e);
 		Saver.SetCoin (Saver.GetCoin () + coin);
+		SendEvent ("E_UpdateCoin", e);
 
 		IsGiftAvailable = false;
 		// Saving the timer after the claim restarts the wait from now.

@@ -252,6 +252,7 @@ public class JobTests
         Assert.True(Saver.GetRoleOwn(2, "Taxi"));
         Assert.Equal(2, Saver.GetRole());
         Assert.Equal("Taxi", Play.Find("Unlock/transBtnNewRole").GetComponent<Image>().sprite.name);
+        Assert.Equal("1300/600", Play.Text("End/progText"));
         Play.Do("tap OnClickRestart", "wait 1", "tap OnClickRole", "wait 1", "tap RightBtn", "tap OnClickUnlock", "wait 3");
         Assert.Equal(300, Saver.GetCoin());
         Assert.True(Saver.GetRoleOwn(3, "Van"));
@@ -280,6 +281,7 @@ public class JobTests
         int gift = Saver.GetCoin() - coins;
         Assert.InRange(gift, 100, 149);
         Assert.Equal("+" + gift, Play.Text("End/Gift/texGift"));
+        Assert.Equal(Saver.GetCoin() + "/300", Play.Text("End/progText"));
         Assert.InRange(Saver.GetTimer("M"), DateTime.Now.AddMinutes(-1).Minute, DateTime.Now.Minute);
     }
 
