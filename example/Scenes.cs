@@ -101,7 +101,8 @@ public static class Scenes
         order.boxText2 = new Text[5];
         foreach (GameObject root in new[] { ui, player, world })
             Blank(root.transform);
-        // A quest's tick sits two levels inside its gift view, the grandparent that flyCoin hides.
+        // A quest's tick sits two levels inside its gift view, the grandparent that flyCoin hides;
+        // its video button is an image, so the screen shows it.
         foreach (UIQuest quest in questDesc.transform.Cast<Transform>().Select(t => t.GetComponent<UIQuest>()))
         {
             quest.QuestBtn.transform.SetParent(quest.QuestBg.transform, false);
