@@ -14,6 +14,7 @@ class Block : Item
     /// </summary>
     public void Init()
     {
+        GoDead -= ListenDead;
         GoDead += ListenDead;
         StartCoroutine(IEDestroy());
     }

@@ -31,6 +31,7 @@ class Building : Item
             transform.position = new Vector3(posX, transform.position.y + 0.3f, transform.position.z - 11.0f);
         }
 
+        GoDead -= ListenDead;
         GoDead += ListenDead;
     }
 

@@ -73,6 +73,7 @@ public class Car : Item
 		transform.position = new Vector3(posX, 0, Roady);
 
 		// GoDead is only subscribed here, so Init must run before the car can die.
+		GoDead -= ListenDead;
 		GoDead += ListenDead;
 		hasAcross = false;
 	}

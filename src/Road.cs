@@ -8,6 +8,7 @@ class Road : Item {
 	{
 		// Only x is placed. y and z keep their values from the prefab.
 		transform.position = new Vector3(posX, transform.position.y, transform.position.z);
+		GoDead -= ListenDead;
 		GoDead += ListenDead;
 	}
 

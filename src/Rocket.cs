@@ -33,6 +33,7 @@ public class Rocket : Item
 		//旋转一圈
 		t1 = transform.rotation.eulerAngles.y + 360f;
 		gameObject.GetComponent<BoxCollider>().enabled = true;
+		GoDead -= ListenDead;
 		GoDead += ListenDead;
 	}
 

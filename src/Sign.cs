@@ -30,6 +30,7 @@ public class Sign : Item
 		transform.position = new Vector3(posX, 0, 0);
 
 		// GoDead is only subscribed here, so Init must run before the sign reaches DeadEnd.
+		GoDead -= ListenDead;
 		GoDead += ListenDead;
 		hasAcross = false;
 	}

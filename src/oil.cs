@@ -16,6 +16,7 @@ class oil:Item
 	{
 		//直行道的Y
 		float Roady = 0;
+		GoDead -= ListenDead;
 		GoDead += ListenDead;
 		switch (roadNum)
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using SpiritFrame;
@@ -157,6 +158,9 @@ public class JobTests
         // More than 20 segments were driven past, yet fewer than 10 were ever made.
         Assert.True(x > 600f);
         Assert.True(roads.Length + Game.Instance.transform.Cast<Transform>().Count(t => t.name == "Road1") < 10);
+        // However often a piece was laid, it goes back to the pool once.
+        foreach (Item item in Active(Play.World.transform).Concat(Active(Play.World.cars)).SelectMany(t => t.gameObject.GetComponents<Item>()))
+            Assert.Single(((Delegate)item.GetType().GetField("GoDead", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(item)).GetInvocationList());
     }
 
     [Fact]
