@@ -61,6 +61,9 @@ public class JobTests
         Assert.DoesNotContain("CarEngine_1", playing);
         Play.Do("tap nitrogen", "wait 1");
         Assert.True(player.speed > 20.5f);
+        // Once the nitro has burnt out, the car slows back to its top speed.
+        Play.Do("wait 4.5");
+        Assert.Equal(20f, player.speed);
         Play.Do("press left", "wait 0.2", "release left");
         Assert.True(player.transform.position.z > 0.1f);
         Assert.Equal(((int)(player.speed * 10)).ToString(), Play.Text("Run/texSpeed"));

@@ -363,7 +363,7 @@ namespace SpiritFrame
                 // speed 10 the gain is 0.25 * acceleration.
                 speed += minSpeed / speed * (minSpeed / speed) * acceleration;
             }
-            else if(nitrogenTime == 0)
+            else if(nitrogenTime >= 5)
             {
                 if (speed - decelerationB < maxSpeed)
                 {
