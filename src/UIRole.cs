@@ -330,9 +330,7 @@ public class UIRole : View
             }
         }
         transContent.anchoredPosition = newPosition;
-        // Both flags are reset every call, so IsStop is false after each frame of easing.
         Dragging = false;
-        IsStop = false;
     }
 
     private void Show()
@@ -391,6 +389,7 @@ public class UIRole : View
                 return; 
             }
             Dragging = true;
+            IsStop = false;
             prePosX = transContent.anchoredPosition.x;
             IsCal = true;
         }

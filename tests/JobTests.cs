@@ -246,6 +246,12 @@ public class JobTests
         Play.Do("tap RightBtn", "tap RightBtn", "tap RightBtn");
         Assert.Equal("Van", centre().sprite.name);
         Assert.Equal(3, Saver.GetRole());
+        // Once the boxes have settled, dragging them more than half a gap left steps to the next car.
+        Play.Do("wait 1", "key Mouse0");
+        ((RectTransform)Play.Find("Role/transContent")).anchoredPosition += new Vector2(-200f, 0f);
+        Play.Do("wait 0.1");
+        Play.Find("Role").GetComponent<UIRole>().EndDrag();
+        Assert.Equal("Pickup", centre().sprite.name);
         Play.Do("tap OnClickRoleBack", "wait 1");
         Assert.False(Play.Shown("Role"));
     }
