@@ -276,6 +276,13 @@ public class JobTests
         Assert.Equal(300, Saver.GetCoin());
         Assert.False(Saver.GetRoleOwn(4, "Pickup"));
         Assert.Equal(3, Saver.GetRole());
+        // With every car owned, a random unlock has nothing to draw and takes no coins.
+        foreach (PlayerInfo info in Game.Instance.StaticData.PlayerInfo.Values)
+            Saver.SetRoleOwn(info.id, info.name);
+        Saver.SetCoin(1000);
+        Play.Find("Role").GetComponent<UIRole>().isRandom = true;
+        Play.Do("tap OnClickUnlock", "wait 0.1");
+        Assert.Equal(1000, Saver.GetCoin());
     }
 
     [Fact]
