@@ -99,5 +99,7 @@ class oil:Item
     public override void OnUnspawn()
     {
         base.OnUnspawn();
+        // Stops the bobbing, which would otherwise go on in the pool and run twice on reuse.
+        transform.DOKill();
     }
 }

@@ -110,6 +110,9 @@ namespace DG.Tweening
             }
         }
 
+        // Stops the target's tweens where they are, without their callbacks.
+        internal static void Kill(UnityEngine.Object target) { tweens.RemoveAll(t => t.target == target); }
+
         void Update()
         {
             foreach (Tweener t in tweens.ToArray())
@@ -166,6 +169,7 @@ namespace DG.Tweening
         }
 
         public static void DOComplete(this Transform t) { DOTweenComponent.Complete(t); }
+        public static void DOKill(this Transform t) { DOTweenComponent.Kill(t); }
 
         public static Tweener DOFade(this Graphic g, float endValue, float duration)
         {

@@ -92,7 +92,11 @@ public class JobTests
         float x = Play.Player.transform.position.x;
         // The arrow stands where the new order ends: its distance, 3500, is 1400 ahead on the road.
         Assert.Contains(Active(Play.World.transform), t => t.name == "arrow" && t.position.x > x + 1000f && t.position.x <= x + 1400f);
+        // The first order's arrow, passed and back in the pool, no longer bobs.
+        Transform pooled = Game.Instance.transform.Cast<Transform>().Single(t => t.name == "arrow");
+        float y = pooled.position.y;
         Play.Do("wait 5");
+        Assert.Equal(y, pooled.position.y);
         int coins = 50 * order.box1 + 100 * order.box2 + 200 * order.box3 + 500 * order.box4 + 1000 * order.box5;
         Assert.Equal(coins.ToString(), Play.Text("Order/coinText1"));
         Assert.False(Play.Shown("Order"));
