@@ -24,6 +24,7 @@ class oil:Item
 				Roady = 0;
 				// The first tween moves down 2 over 1 s. MoveY is flipped before it ends, so the
 				// next tween moves up.
+				MoveY = 2;
 				transform.DOMoveY(transform.position.y - MoveY, 1).OnComplete(moveComplete);
 				MoveY = -2;
 				break;
@@ -46,9 +47,8 @@ class oil:Item
 
 	void Update()
 	{
-		// Turns fixedDeltaTime × 100 degrees each rendered frame, so with a 0.02 s fixed step that
-		// is 2° per frame.
-		transform.localEulerAngles += new Vector3(0, Time.fixedDeltaTime * 100, 0);
+		// Turns 100 degrees a second, whatever the frame rate.
+		transform.localEulerAngles += new Vector3(0, Time.deltaTime * 100, 0);
 	}
 
 	void moveComplete()
