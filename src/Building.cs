@@ -21,7 +21,7 @@ class Building : Item
         this.towards = towards;
         if (towards)
         {
-            transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+            transform.rotation = Quaternion.identity;
             transform.position = new Vector3(posX, transform.position.y+0.3f, transform.position.z + 11.0f);
         }
         else

@@ -83,11 +83,11 @@ public class Car : Item
 	{
 		if (isStart)
 		{
-			// During a boost window, speed rises 0.2 each fixed step, and AddSpeed keeps the total
-			// added.
+			// During a boost window, speed rises 0.2 each fixed step up to 3 in all, and AddSpeed
+			// keeps the total added.
 			if (AddTime > 0)
 			{
-				if (speed < speed + 3)
+				if (AddSpeed < 3)
 				{
 					float t = 0.2f;
 					speed += t;
