@@ -242,6 +242,7 @@ public class UIOrder : View {
 			// A completed order that earned no coins goes straight to the close step.
 			if (completeTarget > 0 && realCollectCoin == 0) {
 				isNext = cut;
+				completeTarget = 0;
 			}
 
 			if (visibleGolden - goldenNum < 0) {

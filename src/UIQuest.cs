@@ -548,6 +548,7 @@ public class UIQuest :View
 
         AttentionEvents.Remove(reSetQuestName(questID));
 
+        CancelInvoke("GiftCountDown");
         InvokeRepeating("GiftCountDown", 0.0f, 1.0f);
 
         QuestBg.SetActive(false);
