@@ -57,14 +57,13 @@ public class UIShop : View
 
     private void Hide()
     {
-        // maxTime adds up every child's delay (0, 0.04, 0.08, ...), so with four children it is
-        // 0.24 s. This is longer than the largest single delay, and the panel waits that long
-        // before fading.
+        // maxTime is the end of the last child's shrink: its delay (0, 0.04, 0.08, ...) plus the
+        // 0.4 s shrink. The panel waits that long before fading.
         float maxTime = 0f;
         foreach (Transform child in box)
         {
             float delay = 0.04f * child.GetSiblingIndex();
-            maxTime += delay;
+            maxTime = Mathf.Max(maxTime, delay + 0.4f);
             child.DOScale(new Vector2(0f, 0f), 0.4f)
                    .SetEase(Ease.InBack)
                    .SetDelay(delay);

@@ -32,9 +32,11 @@ public class UIUnlock : View
     {
 
         carBG.gameObject.SetActive(false);
+        carBG.DOKill();
         prog1.fillAmount = 0;
         prog2.fillAmount = 0;
         prog3.fillAmount = 0;
+        prog4.fillAmount = 0;
         transBtnNewRole.GetComponent<Image>().sprite = giftBg;
         transBtnNewRole.GetComponent<Image>().SetNativeSize();
         transBtnNewRole.transform.localScale = Vector3.one;

@@ -77,6 +77,7 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Max(0f, Math.Min(1f, t)); }
         public static float Ceil(float f) { return (float)Math.Ceiling(f); }
+        public static float Max(float a, float b) { return Math.Max(a, b); }
     }
 
     public static class Random
