@@ -49,9 +49,9 @@ namespace UnityEngine
     }
 
     // Fetches its URL at once: file:// from disk, http as usual.
-    public class WWW
+    public class WWW : IDisposable
     {
-        readonly byte[] data;
+        byte[] data;
 
         public WWW(string url)
         {
@@ -70,6 +70,9 @@ namespace UnityEngine
         {
             get { return new Texture2D(BigEndian(16), BigEndian(20)); }
         }
+
+        // Lets go of the downloaded bytes; a texture read before stays.
+        public void Dispose() { data = null; }
 
         int BigEndian(int at) { return data[at] << 24 | data[at + 1] << 16 | data[at + 2] << 8 | data[at + 3]; }
     }
