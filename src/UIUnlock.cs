@@ -87,7 +87,7 @@ public class UIUnlock : View
         carBG.gameObject.SetActive(true);
         carBG.localScale = new Vector3(0, 1, 1);
         // i starts at -1, so the first tween mirrors carBG (0 to -1 over 1.5 seconds). changeImage
-        // then flips between 1 and -1 every 3 seconds with no end.
+        // then flips between 1 and -1 every 3 seconds until the next Show.
         carBG.DOScaleX(i, 1.5f).OnComplete(changeImage);
 
     }
