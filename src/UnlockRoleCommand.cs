@@ -20,11 +20,12 @@ public class UnlockRoleCommand : Controller
 
         if (args.isRandom == true)
         {
-            int id = GetRandomRoleIndex();
-            if (id == 0)
+            // With every role owned there is nothing to draw.
+            if (Singleton<Game>.Instance.StaticData.PlayerInfo.Values.All(p => Saver.GetRoleOwn(p.id, p.name)))
             {
                 return;
             }
+            int id = GetRandomRoleIndex();
             model.NewRole = id;
         }
         else
@@ -35,14 +36,10 @@ public class UnlockRoleCommand : Controller
 
     /// <summary>
     /// Draws an index from 1 up to Count and redraws, recursively, while Saver reports that role as
-    /// owned. With every role owned there is nothing to draw, and it returns 0.
+    /// owned.
     /// </summary>
     int GetRandomRoleIndex()
     {
-        if (Singleton<Game>.Instance.StaticData.PlayerInfo.Values.All(p => Saver.GetRoleOwn(p.id, p.name)))
-        {
-            return 0;
-        }
         int index = UnityEngine.Random.Range(1, Singleton<Game>.Instance.StaticData.PlayerInfo.Count+ 1); 
         PlayerInfo playerInfo = Singleton<Game>.Instance.StaticData.PlayerInfo[index];
         int roleID = playerInfo.id;
