@@ -142,11 +142,11 @@ namespace SpiritFrame
             camera = GameObject.FindGameObjectWithTag("MainCamera").transform;
             rb = GetComponent<Rigidbody>();
 
-            SpawnItemArgs olaaaaaaa = new SpawnItemArgs();
+            SpawnItemArgs spawnArgs = new SpawnItemArgs();
             // Predicts where the road ends for this order. runReal / 0.1 is the number of physics
             // steps at speed 1, and each step moves 2 * fixedDeltaTime per unit of speed.
-            olaaaaaaa.CurrentRoadX = this.transform.position.x + (runReal / 0.1f) * 2f * Time.fixedDeltaTime;
-            SendEvent("E_Towards", olaaaaaaa);
+            spawnArgs.CurrentRoadX = this.transform.position.x + (runReal / 0.1f) * 2f * Time.fixedDeltaTime;
+            SendEvent("E_Towards", spawnArgs);
         }
 
         // Update is called once per frame
@@ -413,10 +413,9 @@ namespace SpiritFrame
             SendEvent("EV_UpdateSpeed", args);
             // Forward motion is set directly on the x position. The rigidbody is used only for
             // sideways z velocity, so collisions do not push it forward.
-            float horizontalSpeed = transform.position.x + speed * 2f * Time.fixedDeltaTime;
+            float posX = transform.position.x + speed * 2f * Time.fixedDeltaTime;
             float verticalSpeed = torgue*35 * Time.fixedDeltaTime;
-            Vector3 mov = new Vector3(horizontalSpeed, transform.position.y, transform.position.z);
-            transform.position = mov;
+            transform.position = new Vector3(posX, transform.position.y, transform.position.z);
             transform.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, verticalSpeed);
             camera.position = new Vector3(transform.position.x - 6 - farCamera, transform.position.y + 2.6f, transform.position.z + 0.2f);
             carModel.localEulerAngles = new Vector3(carRotationX, carModel.localEulerAngles.y, carModel.localEulerAngles.z);
@@ -473,20 +472,20 @@ namespace SpiritFrame
                     newTargetTime = 60 + UnityEngine.Random.Range(0, 10);
                 }
 
-                OrderArgs args1 = new OrderArgs();
-                args1.box1 = boxNum[0];
-                args1.box2 = boxNum[1];
-                args1.box3 = boxNum[2];
-                args1.box4 = boxNum[3];
-                args1.box5 = boxNum[4];
-                args1.coin = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Run").GetComponent<UIRun>().texCoin.text;
-                args1.completeNum = targetedNum + 1;
+                OrderArgs orderArgs = new OrderArgs();
+                orderArgs.box1 = boxNum[0];
+                orderArgs.box2 = boxNum[1];
+                orderArgs.box3 = boxNum[2];
+                orderArgs.box4 = boxNum[3];
+                orderArgs.box5 = boxNum[4];
+                orderArgs.coin = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Run").GetComponent<UIRun>().texCoin.text;
+                orderArgs.completeNum = targetedNum + 1;
                 // This must be read before OnTime is replaced with the new order's time on the
                 // next lines.
-                args1.completeTime = targetTime - OnTime;
-                args1.newOrderDis = targetReal = newRunReal;
-                args1.newOrderTime = OnTime = newTargetTime;
-                SendEvent("E_Order", args1);
+                orderArgs.completeTime = targetTime - OnTime;
+                orderArgs.newOrderDis = targetReal = newRunReal;
+                orderArgs.newOrderTime = OnTime = newTargetTime;
+                SendEvent("E_Order", orderArgs);
                 targetedNum++;
                 gasSpeed = false;
                 boxNum[0] = 0;
