@@ -89,8 +89,7 @@ public class Car : Item
 			{
 				if (AddSpeed < 3)
 				{
-					float t = 0.2f;
-					speed += t;
+					speed += 0.2f;
 					AddSpeed += 0.2f;
 				}
 				AddTime -= Time.fixedDeltaTime;
@@ -117,8 +116,7 @@ public class Car : Item
 			if (transform.position.x - GameObject.FindGameObjectWithTag("Player").transform.position.x > 0)
 			{
 				float npos = transform.position.x + speed * Time.deltaTime;
-				Vector3 posx = new Vector3(npos, transform.position.y, transform.position.z);
-				transform.position = posx;
+				transform.position = new Vector3(npos, transform.position.y, transform.position.z);
 			}
 			// Falling below y -2 returns the car to the pool.
 			if (transform.position.y <= -2)

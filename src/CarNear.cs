@@ -6,7 +6,6 @@ using UnityEngine;
 public class CarNear : MonoBehaviour {
 	public Transform shotVec;	//射击的位置 用作方向
 	LayerMask mask;				//射线碰撞的对象
-	RaycastHit rayhit;
 
 	private float SizeX;
 	private float SizeY;
@@ -26,9 +25,8 @@ public class CarNear : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		float nH = shotVec.position.x + SizeZ * 11;
 		// Looks ahead along +x on the NearObject layer only, to a distance of 15 half-depths.
-		if (Physics.Raycast(new Vector3(shotVec.position.x, shotVec.position.y, shotVec.position.z), Vector3.right,out hit, SizeZ * 15, mask))
+		if (Physics.Raycast(shotVec.position, Vector3.right,out hit, SizeZ * 15, mask))
 		{
 			// A slower car ahead gets a 0.5 s boost window so this faster car is not held back.
 			if (hit.collider.name.Contains("NearObject") && hit.collider.transform.position.x > transform.position.x && transform.parent.GetComponent<Car>().getSpeed() > hit.collider.transform.parent.GetComponent<Car>().getSpeed())

@@ -26,9 +26,8 @@ class Road : Item {
 	{
 		if (other.gameObject.name == "DeadEnd")
 		{
-			int n = 1;
 			SpawnItemArgs args = new SpawnItemArgs();
-			args.RoadID = n;
+			args.RoadID = 1;
 			// The road goes back to the pool before the request for a new road is raised.
 			GoDead(this);
 			Utilities.Instance.AddGameObject("E_SpawnAddRoad", args);

@@ -59,16 +59,14 @@ public class Rocket : Item
 		timer += Time.deltaTime;
 
 		var angle = Mathf.Lerp(t0, t1, timer / time);
-		var vec3 = Vector3.up * angle;
-		RotationPos.localEulerAngles = vec3;
+		RotationPos.localEulerAngles = Vector3.up * angle;
 
 		// Flight speed is twice the player's speed plus 20, so a player at 10 gives 40 units per
 		// second.
 		float npos =
 			transform.position.x + (GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().speed * 2 + 20) *
 			Time.deltaTime;
-		Vector3 posx = new Vector3(npos, transform.position.y, transform.position.z);
-		transform.position = posx;
+		transform.position = new Vector3(npos, transform.position.y, transform.position.z);
 	}
 
 	private void ListenDead(Item obj)

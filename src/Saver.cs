@@ -5,8 +5,6 @@ using System.Collections.Generic;
 public static class Saver
 {
 
-    private static Dictionary<string, int> ao;
-
     /// <summary>
     /// Read once, when Saver is first used. Slot n mirrors the key "Quest" + n, and 0 marks an
     /// empty slot.
@@ -278,8 +276,7 @@ public static class Saver
     {
         // int.Parse throws OverflowException once the seconds count passes int.MaxValue,
         // 2147483647.
-        int timeStampStr = int.Parse(GetTimeStamp());
-        return timeStampStr;
+        return int.Parse(GetTimeStamp());
     }
 
     /// <summary>
