@@ -46,14 +46,14 @@ public class AdManager : Singleton<AdManager>
 
     public bool hasVideo()
     {
-        bool a = false;
+        bool available = false;
         #if UNITY_ANDROID
         if (Application.platform == RuntimePlatform.Android)
         {
-            a = jo.Call<bool>("hasVideo");
+            available = jo.Call<bool>("hasVideo");
         }
         #endif
-        return a;
+        return available;
     }
 
     public void awardsVideo(string index)
@@ -66,10 +66,10 @@ public class AdManager : Singleton<AdManager>
         #if UNITY_ANDROID
         if (Application.platform == RuntimePlatform.Android)
         {
-            float bili = height / viewInitScreen.y;
+            float ratio = height / viewInitScreen.y;
             x = Mathf.Abs(x - height/2);
             y = Mathf.Abs(y - Screen.height + height/2);
-            jo.Call("showIcon", bili, x, y);
+            jo.Call("showIcon", ratio, x, y);
         }
         #endif
     }
@@ -89,8 +89,8 @@ public class AdManager : Singleton<AdManager>
         #if UNITY_ANDROID
         if (Application.platform == RuntimePlatform.Android)
         {
-            float bili = Mathf.Abs(y) / viewInitScreen.y;
-            jo.Call("showNative", bili);
+            float ratio = Mathf.Abs(y) / viewInitScreen.y;
+            jo.Call("showNative", ratio);
         }
         #endif
     }

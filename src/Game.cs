@@ -84,8 +84,8 @@ public class Game : ApplicationBase<Game>
     public Atlas Atlas;
     public GameState state;
 
-    private int space;
-    private SceneArgs JoinNum;
+    private int screenshotCount;
+    private SceneArgs loadArgs;
 
     void Start()
     {
@@ -128,8 +128,8 @@ public class Game : ApplicationBase<Game>
         if (Input.GetKeyDown(KeyCode.F4))
         {
             Debug.Break();
-            space++;
-            Application.CaptureScreenshot("Screenshot" + space + ".png", 2);
+            screenshotCount++;
+            Application.CaptureScreenshot("Screenshot" + screenshotCount + ".png", 2);
         }
         if (Input.GetKeyDown(KeyCode.Space))
         {
@@ -154,7 +154,7 @@ public class Game : ApplicationBase<Game>
     /// </summary>
     void OnLevelFinishedLoading(Scene scene, LoadSceneMode mode)
     {
-        if (JoinNum == null)
+        if (loadArgs == null)
         {
             SceneArgs scArgs = new SceneArgs();
             scArgs.SceneIndex = 1;
@@ -162,8 +162,8 @@ public class Game : ApplicationBase<Game>
         }
         else
         {
-            JoinNum.SceneIndex = 1;
-            SendEvent("E_EnterScene", JoinNum);
+            loadArgs.SceneIndex = 1;
+            SendEvent("E_EnterScene", loadArgs);
         }
     }
 
@@ -174,7 +174,7 @@ public class Game : ApplicationBase<Game>
     /// </summary>
     public void LoadScene(int level,object data = null)
     {
-        JoinNum = (SceneArgs)data;
+        loadArgs = (SceneArgs)data;
         SceneArgs sArgs = new SceneArgs();
         // E_ExitScene carries the build index of the scene being left, sent before the new one
         // loads.

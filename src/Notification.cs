@@ -156,8 +156,8 @@ public class Notification : View
     public void OnClickUnlock(Text txt)
     {
         int id = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Role").GetComponent<UIRole>().CurRoleIndex;
-        bool ran = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Role").GetComponent<UIRole>().IsRandom;
-        UnlockArgs args = new UnlockArgs { id = id,isRandom = ran, Price= int.Parse(txt.text)};
+        bool isRandom = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Role").GetComponent<UIRole>().IsRandom;
+        UnlockArgs args = new UnlockArgs { id = id,isRandom = isRandom, Price= int.Parse(txt.text)};
         GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().Reset(id);
         SendEvent("E_Unlock",args);
     }
@@ -167,8 +167,8 @@ public class Notification : View
         Singleton<AdManager>.Instance.hideIcon();
         // The role id is carried in the text's x scale and truncated: a scale of 3.0 gives id 3.
         int id = (int)(txt.transform.localScale.x);
-        bool ran = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Role").GetComponent<UIRole>().IsRandom;
-        UnlockArgs args = new UnlockArgs { id = id, isRandom = ran, Price=int.Parse(txt.text) };
+        bool isRandom = GameObject.FindGameObjectWithTag("UI").transform.FindChild("Role").GetComponent<UIRole>().IsRandom;
+        UnlockArgs args = new UnlockArgs { id = id, isRandom = isRandom, Price=int.Parse(txt.text) };
         GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().Reset(id);
         SendEvent("E_Unlock", args);
     }

@@ -54,33 +54,34 @@ public static class Saver
         // is left unchanged.
         if(quest123[id -1] == 0)
         {
-            List<int> ar = new List<int>();
+            List<int> freeIds = new List<int>();
             // Candidates run from 1 to length minus 1; id 0 is never picked because it marks an
             // empty slot.
             for(int i =1;i<DataTools.GetQuestListLength();i++)
             {
-                int t = 0;
+                int otherSlots = 0;
                 for(int j =0 ;j < quest123.Length;j++)
                 {
                     if(i!=quest123[j])
                     {
-                        t++;
+                        otherSlots++;
                     }
                 }
-                // t reaches 3 only when no slot holds i.
-                if(t == quest123.Length)
+                // otherSlots reaches 3 only when no slot holds i.
+                if(otherSlots == quest123.Length)
                 {
-                    ar.Add(i);
+                    freeIds.Add(i);
                 }
             }
-            // Needs at least one free id; with none, ar[0] throws ArgumentOutOfRangeException.
-            int idd = UnityEngine.Random.Range(0,ar.Count);
-            idd = ar[idd];
-            SetBoolQuestID(idd, 1);
-            ar.Clear();
-            ar = null;
-            quest123[id - 1] = idd;
-            PlayerPrefs.SetInt("Quest" + id, idd);
+            // Needs at least one free id; with none, freeIds[0] throws
+            // ArgumentOutOfRangeException.
+            int newId = UnityEngine.Random.Range(0,freeIds.Count);
+            newId = freeIds[newId];
+            SetBoolQuestID(newId, 1);
+            freeIds.Clear();
+            freeIds = null;
+            quest123[id - 1] = newId;
+            PlayerPrefs.SetInt("Quest" + id, newId);
         }
     }
 

@@ -146,9 +146,9 @@ public class UIEnd : View {
 	public void setUnlockCar(){
 		int num = 0;
 		for (int i = 1; i <= Singleton<Game>.Instance.StaticData.PlayerInfo.Count; i++) {
-			PlayerInfo dec = Singleton<Game>.Instance.StaticData.PlayerInfo[i];
-			int id = dec.id;
-			string name = dec.name;
+			PlayerInfo info = Singleton<Game>.Instance.StaticData.PlayerInfo[i];
+			int id = info.id;
+			string name = info.name;
 			bool own = Saver.GetRoleOwn (id, name);
 			if (own == false) {
 				num++;
@@ -156,21 +156,21 @@ public class UIEnd : View {
 				// Locked vehicles are shown as a black silhouette.
 				car.color = Color.black;
 				car.SetNativeSize ();
-				carPrice.text = dec.price;
+				carPrice.text = info.price;
 				// The vehicle id is stored in the price label's x scale, so the label's y and z
 				// scale are zero.
 				carPrice.transform.localScale = new Vector3 (id,0,0);
-				progText.text = Saver.GetCoin () + "/" + dec.price;
+				progText.text = Saver.GetCoin () + "/" + info.price;
 				// Coin progress toward the price, e.g. 300 coins for a price of 1200 gives 0.25;
 				// it can go above 1.
-				bar.fillAmount = (float)Saver.GetCoin() / (int.Parse(dec.price));
+				bar.fillAmount = (float)Saver.GetCoin() / (int.Parse(info.price));
 				PlayerInfo playerLock = Singleton<Game>.Instance.StaticData.GetPlayerLock();
     			// Stats are scaled against GetPlayerLock's stats, so that vehicle fills each bar
     			// to 1.
-    			prog1.DOFillAmount(dec.speed/playerLock.speed, 0.5f);
-				prog2.DOFillAmount(dec.acceleration/playerLock.acceleration, 0.5f);
-				prog3.DOFillAmount(dec.handLing/playerLock.handLing, 0.5f);
-				prog4.DOFillAmount(dec.oil/playerLock.oil, 0.5f);
+    			prog1.DOFillAmount(info.speed/playerLock.speed, 0.5f);
+				prog2.DOFillAmount(info.acceleration/playerLock.acceleration, 0.5f);
+				prog3.DOFillAmount(info.handLing/playerLock.handLing, 0.5f);
+				prog4.DOFillAmount(info.oil/playerLock.oil, 0.5f);
 				if (bar.fillAmount < 1) {
 					bar.sprite = bar.gameObject.GetComponent<ButtonClick> ().ButtonDownImg;
 					bar.transform.localPosition = Vector3.zero;
@@ -182,7 +182,7 @@ public class UIEnd : View {
 				}
 				// The buy button works only once coins cover the price; ClearEvent runs before
 				// Init so handlers are not stacked on repeated calls.
-				if (Saver.GetCoin () >= int.Parse(dec.price)) {
+				if (Saver.GetCoin () >= int.Parse(info.price)) {
 					bar.gameObject.GetComponent<UnityEngine.UI.Button> ().enabled = true;
 					bar.gameObject.GetComponent<ButtonClick> ().enabled = true;
 					bar.gameObject.GetComponent<ButtonClick> ().ClearEvent ();

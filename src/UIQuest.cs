@@ -148,14 +148,14 @@ public class UIQuest :View
                 return true;
             }
 
-            int surGameTimes = Saver.GetTimerQuest(questID);
+            int startGameTimes = Saver.GetTimerQuest(questID);
 
             int nowGameTimes = Saver.GetNowTime();
 
             // Example: with GiftNeedMin 60, a stored start of 1000 and now 4000, RemainSec is 3600
             // - 3000 = 600 (10min 0s). Reading this getter also rewrites the three time labels
             // through the RemainSec setter.
-            RemainSec = GiftNeedMin * 60 - (nowGameTimes - surGameTimes);
+            RemainSec = GiftNeedMin * 60 - (nowGameTimes - startGameTimes);
 
             Debug.Log("Gift Remained Sec:" + RemainSec);
 
@@ -538,7 +538,7 @@ public class UIQuest :View
         }
     }
 
-    void flyCoin(GameObject localpos)
+    void flyCoin(GameObject tick)
     {
 
         // Restarts the full wait, e.g. 60 minutes becomes 3600 seconds, then locks the gift and
@@ -561,11 +561,11 @@ public class UIQuest :View
 
         coin.transform.localScale = coinEnd.transform.localScale;
 
-        coin.transform.position = localpos.transform.position;
+        coin.transform.position = tick.transform.position;
 
         // Hides the grandparent of the tick object, which is assumed to have at least two
         // ancestors.
-        localpos.transform.parent.parent.gameObject.SetActive(false);
+        tick.transform.parent.parent.gameObject.SetActive(false);
 
         videoBtn.transform.localScale = Vector2.one;
 

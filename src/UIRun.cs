@@ -153,9 +153,9 @@ public class UIRun : View
                 break;
 
             case "EV_UpdateSpeed":
-                ScoreArgs ewArgs = (ScoreArgs)data;
-                texSpeed.text = ewArgs.Speed.ToString();
-                texSpeed2.text = ewArgs.Speed.ToString();
+                ScoreArgs speedArgs = (ScoreArgs)data;
+                texSpeed.text = speedArgs.Speed.ToString();
+                texSpeed2.text = speedArgs.Speed.ToString();
                 break;
 
 			case "E_GameStart":

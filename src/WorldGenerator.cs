@@ -69,7 +69,7 @@ public class WorldGenerator : View
         roadGO.transform.SetParent(transform);
         Road road = roadGO.GetComponent<Road>();
         // Both buildings are placed at the same gap as this road. The gap must grow only after
-        // them and before GreateCarLogic, whose thresholds read the new value.
+        // them and before CreateCarLogic, whose thresholds read the new value.
         road.Init(gap);
 
         Debug.Log("Create Road");
@@ -81,9 +81,9 @@ public class WorldGenerator : View
 
         gap += 28.8f;
 
-        GreateCarLogic(roadGO);
+        CreateCarLogic(roadGO);
 
-        GreateOilLogic(roadGO);
+        CreateOilLogic(roadGO);
 
         #region Sign
 
@@ -99,7 +99,7 @@ public class WorldGenerator : View
     /// Picks 1–3 lanes from 1–4. Each chosen lane is removed, so no two cars in one segment share a
     /// lane. Both branches spawn alike, and no car appears while gap is 60 or less.
     /// </summary>
-    void GreateCarLogic(GameObject go)
+    void CreateCarLogic(GameObject go)
     {
         roadNum.Add(1);
         roadNum.Add(2);
@@ -128,7 +128,7 @@ public class WorldGenerator : View
         roadNum.Clear();
         
     }
-    void GreateOilLogic(GameObject go)
+    void CreateOilLogic(GameObject go)
     {
         // About 39% of roads get a pickup (roll above 60). It is then a fuel can or a box with
         // near-even odds, in lane index 0–3.
@@ -175,9 +175,9 @@ public class WorldGenerator : View
     public void SpawnSign(GameObject road)
     {
         string signName = "Sign" + 1;
-        GameObject build = Singleton<Game>.Instance.ObjectPool.Spawn(signName);
-        build.transform.SetParent(signs);
-        Sign sign = build.GetComponent<Sign>();
+        GameObject signGO = Singleton<Game>.Instance.ObjectPool.Spawn(signName);
+        signGO.transform.SetParent(signs);
+        Sign sign = signGO.GetComponent<Sign>();
         sign.Init(road.transform.position.x, m_isGameStart);
     }
 
@@ -206,20 +206,20 @@ public class WorldGenerator : View
         // The roll cap rises with the player's targetedNum, which opens rarer boxes. With
         // targetedNum 0–1 the cap is 60: rolls 0–59 always give box1. With 3–5 the cap is 93 and
         // gives box1–box3. Only cap 100 can roll 99 for box5.
-        int bossNum = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().targetedNum;
+        int targetedNum = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().targetedNum;
         int boxNum = 0;
-        if(bossNum <= 1)
+        if(targetedNum <= 1)
         {
             boxNum = 60;
-        }else if (bossNum < 3 && bossNum > 1) {
+        }else if (targetedNum < 3 && targetedNum > 1) {
             boxNum = 85;
-        }else if(bossNum < 6 && bossNum >= 3)
+        }else if(targetedNum < 6 && targetedNum >= 3)
         {
             boxNum = 93;
-        }else if(bossNum < 10 && bossNum >= 6)
+        }else if(targetedNum < 10 && targetedNum >= 6)
         {
             boxNum = 98;
-        }else if(bossNum >= 10)
+        }else if(targetedNum >= 10)
         {
             boxNum = 100;
         }
