@@ -14,7 +14,7 @@ public class UIAwards : View
     public Text awardsNum;
     public Text awardsNum2;
 
-    private int arwardsPrice;
+    private int awardsPrice;
 
     public override void RegisterEvents()
     {
@@ -26,9 +26,9 @@ public class UIAwards : View
     {
         gameObject.SetActive(true);
         //金币数量 给个随机数
-        arwardsPrice = UnityEngine.Random.Range(1000, 1500);
+        awardsPrice = UnityEngine.Random.Range(1000, 1500);
         // Random.Range with ints excludes the upper bound, so the amount is 1000 to 1499.
-        awardsNum.text = "X" + arwardsPrice.ToString();
+        awardsNum.text = "X" + awardsPrice.ToString();
         awardsNum2.text = awardsNum.text;
 
     }
@@ -48,9 +48,9 @@ public class UIAwards : View
             case "EB_GetCoin":
                 Hide();
                 ScoreArgs args = new ScoreArgs();
-                args.CoinChanged = arwardsPrice;
+                args.CoinChanged = awardsPrice;
                 // Uses the amount from the last Show; before any E_Awards it is 0.
-                Saver.SetCoin(Saver.GetCoin() + arwardsPrice);
+                Saver.SetCoin(Saver.GetCoin() + awardsPrice);
                 // Sent after saving, so the saved total already includes the reward when listeners
                 // react.
                 SendEvent("E_UpdateCoin", args);

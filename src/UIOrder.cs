@@ -81,7 +81,7 @@ public class UIOrder : View {
 		i = 0;
 		isNext = 0;
 		gameObject.SetActive (true);
-		// FixedUpdate stays off until the intro tween ends in showPanle.
+		// FixedUpdate stays off until the intro tween ends in showPanel.
 		enabled = false;
 
 		newOrderPanel2.localScale = Vector2.one;
@@ -155,7 +155,7 @@ public class UIOrder : View {
 			newTime1.text = e.newOrderTime + string.Empty;
 			newTime2.text = newTime1.text;
 			newOrderPanel2.DOScale (Vector2.zero, 1f).From().SetEase (Ease.OutBack).OnComplete (()=>{
-				showPanle(e);
+				showPanel(e);
 			});
 			
 		} else {
@@ -169,12 +169,12 @@ public class UIOrder : View {
 			newTime1.text = e.newOrderTime + string.Empty;
 			newTime2.text = newTime1.text;
 			completePanel2.DOScale (Vector2.zero, 1f).From().SetEase (Ease.OutBack).OnComplete (()=>{
-				showPanle(e);
+				showPanel(e);
 			});
 		}
 	}
 
-	private void showPanle(OrderArgs e){
+	private void showPanel(OrderArgs e){
 		SendEvent ("E_Resume", null);
 		enabled = true;
 		completePanel.gameObject.SetActive (true);
