@@ -89,31 +89,31 @@ public class DataTools
     public static int GetPlayerID(int index)
     {
         // The index is looked up as the row key, so it must match the first column's text exactly.
-        return int.Parse(dataPlayerInfo[index.ToString()]["ID"].ToString());
+        return int.Parse(dataPlayerInfo[index.ToString()]["ID"]);
     }
     public static string GetPlayerPrice(int index)
     {
-        return dataPlayerInfo[index.ToString()]["Price"].ToString();
+        return dataPlayerInfo[index.ToString()]["Price"];
     }
     public static string GetPlayerName(int index)
     {
-        return dataPlayerInfo[index.ToString()]["Name"].ToString();
+        return dataPlayerInfo[index.ToString()]["Name"];
     }
     public static string GetPlayerSpeed(int index)
     {
-        return dataPlayerInfo[index.ToString()]["Speed"].ToString();
+        return dataPlayerInfo[index.ToString()]["Speed"];
     }
     public static string GetPlayerAcceleration(int index)
     {
-        return dataPlayerInfo[index.ToString()]["Acceleration"].ToString();
+        return dataPlayerInfo[index.ToString()]["Acceleration"];
     }
     public static string GetPlayerHandLing(int index)
     {
-        return dataPlayerInfo[index.ToString()]["HandLing"].ToString();
+        return dataPlayerInfo[index.ToString()]["HandLing"];
     }
     public static string GetPlayerOil(int index)
     {
-        return dataPlayerInfo[index.ToString()]["Oil"].ToString();
+        return dataPlayerInfo[index.ToString()]["Oil"];
     }
 
     //获取任务信息
@@ -128,19 +128,19 @@ public class DataTools
     public static int GetQuestNum(int index)
     {
         // The column is picked by the saved quest level, so a value of 2 reads column "Quest2".
-        return int.Parse(dataQuestInfo[index.ToString()]["Quest" + Saver.GetQuestLv(index)].ToString());
+        return int.Parse(dataQuestInfo[index.ToString()]["Quest" + Saver.GetQuestLv(index)]);
     }
     public static string GetQuestName(int index)
     {
-        return dataQuestInfo[index.ToString()]["Name"].ToString();
+        return dataQuestInfo[index.ToString()]["Name"];
     }
     public static string GetQuestDesc1(int index)
     {
-        return dataQuestInfo[index.ToString()]["Desc1"].ToString();
+        return dataQuestInfo[index.ToString()]["Desc1"];
     }
     public static string GetQuestDesc2(int index)
     {
-        return dataQuestInfo[index.ToString()]["Desc2"].ToString();
+        return dataQuestInfo[index.ToString()]["Desc2"];
     }
 
 }

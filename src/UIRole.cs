@@ -249,7 +249,7 @@ public class UIRole : View
         bool isOwn = Saver.GetRoleOwn(id,name);
         if (isOwn) {
             string imgName = Singleton<Game>.Instance.StaticData.PlayerInfo[GetNewImgIndex(offset)].name;
-            GameObj.transform.GetComponent<Image>().sprite = (Sprite)Singleton<Game>.Instance.Atlas.UIRolesSprites[imgName];
+            GameObj.transform.GetComponent<Image>().sprite = Singleton<Game>.Instance.Atlas.UIRolesSprites[imgName];
             GameObj.transform.GetComponent<Image>().color = Color.white;
             GameObj.transform.Find("unlock").gameObject.SetActive(false);
             // Lock marker and car image use opposite flags: an owned car shows "carLock" and hides
@@ -257,7 +257,7 @@ public class UIRole : View
             m_listCar[GetNewImgIndex(offset)-1].transform.Find("carLock").gameObject.SetActive(true);
         } else {
             string imgName = Singleton<Game>.Instance.StaticData.PlayerInfo[GetNewImgIndex(offset)].name;
-            GameObj.transform.GetComponent<Image>().sprite = (Sprite)Singleton<Game>.Instance.Atlas.UIRolesSprites[imgName];
+            GameObj.transform.GetComponent<Image>().sprite = Singleton<Game>.Instance.Atlas.UIRolesSprites[imgName];
             GameObj.transform.GetComponent<Image>().color = Color.black;
             m_listCar[GetNewImgIndex(offset)-1].transform.Find("carLock").gameObject.SetActive(false);
             GameObj.transform.Find("unlock").gameObject.SetActive(true);
