@@ -94,12 +94,6 @@ public class ButtonClick : MonoBehaviour {
     {
         if (!bbtnDown)
             return;
-        if (!bbtnDown)
-            return;
-        if (!bbtnDown)
-            return;
-        if (!bbtnDown)
-            return;
     }
     void ResetButton(GameObject obj)
     {

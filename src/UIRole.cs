@@ -112,7 +112,7 @@ public class UIRole : View
     {
         // Content is pushed 260 left before its x is read, so initContentX holds the shifted
         // origin used by LerpToBtn.
-        transContent.anchoredPosition = Vector2.zero +new Vector2(-260f,0);;
+        transContent.anchoredPosition = Vector2.zero +new Vector2(-260f,0);
         initContentX = transContent.transform.localPosition.x;
 
         // m_totalRoles must be set before Init, because the wrapping in CurRoleIndex and
@@ -165,7 +165,7 @@ public class UIRole : View
             m_listBtn.Add(btnObj1);
 
             // Box i sits at (i-5)*350, so box 5 is at x 0 and the row spans -1750..1750.
-            offsetX = -gap*5;
+            offsetX = -gap*m_centerIndex;
             btnObj1.GetComponent<RectTransform>().anchoredPosition = new Vector2((i * gap + offsetX), 0f);
             btnObj1.GetComponent<RectTransform>().localScale = new Vector2(scale, scale);
 
@@ -180,7 +180,7 @@ public class UIRole : View
 
         // Restores the saved role for the centre box once the loop has moved the index on by 11.
         CurRoleIndex = InitRoleIndex;
-        m_listBtn[m_centerIndex].transform.DOScale(new Vector2(scale + 0.3f, scale + 0.3f), scaleTime).SetEase(scaleEase);
+        m_listBtn[m_centerIndex].transform.DOScale(new Vector2(scale + scaleUp, scale + scaleUp), scaleTime).SetEase(scaleEase);
         SetName();
         CheckIsOwn();
 
@@ -226,7 +226,7 @@ public class UIRole : View
             SetImage(m_listBtn[m_listBtn.Count - 1].gameObject, m_centerIndex);
         }
 
-        m_listBtn[m_centerIndex].transform.DOScale(new Vector2(scale + 0.3f, scale + 0.3f), scaleTime).SetEase(scaleEase);
+        m_listBtn[m_centerIndex].transform.DOScale(new Vector2(scale + scaleUp, scale + scaleUp), scaleTime).SetEase(scaleEase);
 
         SetName();
         CheckIsOwn();
