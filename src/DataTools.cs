@@ -37,15 +37,15 @@ public class DataTools
         string filebuff = string.Empty;
 
         // Loads by Resources name. The sPath argument is not used.
-        TextAsset TA = (TextAsset)Resources.Load("Data/" + sName, typeof(TextAsset));
-        filebuff = TA.ToString();
+        TextAsset textAsset = (TextAsset)Resources.Load("Data/" + sName, typeof(TextAsset));
+        filebuff = textAsset.ToString();
 
         //the each line of file
         string[] lines = filebuff.Split('\n');
         string str;
         string[] head = null;
 
-        Dictionary<string, string> one = null;
+        Dictionary<string, string> row = null;
         for (int i = 0; i < lines.Length; i++)
         {
             str = lines[i];
@@ -68,14 +68,14 @@ public class DataTools
             else if(i >= 1)
             {
                 int len = str.Split(',').Length;
-                one = new Dictionary<string, string>();
+                row = new Dictionary<string, string>();
                 for (int j = 0; j < len; ++j)
                 {
                     // A row with more cells than the header fails on head[j]. A duplicate first
                     // cell throws on Add.
-                    one.Add(head[j], str.Split(',')[j]);
+                    row.Add(head[j], str.Split(',')[j]);
                 }
-                _result.Add(str.Split(',')[0], one);
+                _result.Add(str.Split(',')[0], row);
             }
         }
         return _result;

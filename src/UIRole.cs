@@ -151,31 +151,31 @@ public class UIRole : View
         // One stat/lock marker per car in the bar; m_listCar[n-1] belongs to role n.
         for (var i = 0; i < Singleton<Game>.Instance.StaticData.PlayerInfo.Count; i++)
         {
-            GameObject btnObj2 = Instantiate(m_carUnlock, Vector3.zero, Quaternion.identity) as GameObject;
-            btnObj2.transform.SetParent(transBar);
-            btnObj2.GetComponent<RectTransform>().localScale = new Vector2(1f, 1f);
+            GameObject carObj = Instantiate(m_carUnlock, Vector3.zero, Quaternion.identity) as GameObject;
+            carObj.transform.SetParent(transBar);
+            carObj.GetComponent<RectTransform>().localScale = new Vector2(1f, 1f);
 
-            m_listCar.Add(btnObj2);
+            m_listCar.Add(carObj);
         }
 
         for (var i = 0; i < m_totalBoxes; i++)
         {
-            GameObject btnObj1 = Instantiate(m_role, Vector3.zero, Quaternion.identity) as GameObject;
-            btnObj1.transform.SetParent(transContent);
-            m_listBtn.Add(btnObj1);
+            GameObject btnObj = Instantiate(m_role, Vector3.zero, Quaternion.identity) as GameObject;
+            btnObj.transform.SetParent(transContent);
+            m_listBtn.Add(btnObj);
 
             // Box i sits at (i-5)*350, so box 5 is at x 0 and the row spans -1750..1750.
             offsetX = -gap*m_centerIndex;
-            btnObj1.GetComponent<RectTransform>().anchoredPosition = new Vector2((i * gap + offsetX), 0f);
-            btnObj1.GetComponent<RectTransform>().localScale = new Vector2(scale, scale);
+            btnObj.GetComponent<RectTransform>().anchoredPosition = new Vector2((i * gap + offsetX), 0f);
+            btnObj.GetComponent<RectTransform>().localScale = new Vector2(scale, scale);
 
-            SetImage(btnObj1,0);
+            SetImage(btnObj,0);
             CurRoleIndex++;
-            btnObj1.GetComponent<Image>().SetNativeSize();
-            btnObj1.transform.GetComponent<Image>().SetNativeSize();
+            btnObj.GetComponent<Image>().SetNativeSize();
+            btnObj.transform.GetComponent<Image>().SetNativeSize();
 
             // Boxes start hidden; the E_Role handler shows the centre one after Init.
-            btnObj1.SetActive(false);
+            btnObj.SetActive(false);
         }
 
         // Restores the saved role for the centre box once the loop has moved the index on by 11.

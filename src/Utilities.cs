@@ -13,9 +13,9 @@ public class Utilities : ApplicationBase<Utilities>
 		DontDestroyOnLoad (gameObject);
 	}
 
-    public void setDouble(bool ss)
+    public void setDouble(bool isDouble)
     {
-        doubleScore = ss;
+        doubleScore = isDouble;
     }
     public bool getDouble()
     {
