@@ -111,7 +111,7 @@ public static class Saver
     /// </summary>
     public static void SetQuestLv(int id)
     {
-        if(DataTools.dataQuestInfo[id.ToString()].ContainsKey("Quest" + (PlayerPrefs.GetInt("QuestLv_"+id,1) + 1)))
+        if(DataTools.dataQuestInfo[id.ToString()].ContainsKey("Quest" + (GetQuestLv(id) + 1)))
         {
             PlayerPrefs.SetInt("QuestLv_" + id, PlayerPrefs.GetInt("QuestLv_" + id, 1) + 1);
         }
